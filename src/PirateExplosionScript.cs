@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Explosion area that only hurts enemies.
+/// </summary>
+public class PirateExplosionScript : BulletClass {
+	
+	public override void OnTriggerEnter2D(Collider2D col) {
+		if (col.gameObject.tag == "Enemy") {
+			col.gameObject.GetComponent<EnemyClassScript>().Hurt(dmg);
+		}
+	}
+}
