@@ -229,9 +229,9 @@ public class PlayerClassScript : MonoBehaviour
         if ((col.gameObject.tag == "Enemy") && (col.gameObject.GetComponent<EnemyClassScript>().killPlayer))
         {
             //when not in game level teleport player back to home when touch enemy
-            if (playerControllerScript.gameManager.gameLevel == GameLevel.GAMELEVEL_1)
+            if (playerControllerScript.gameManager.gameLevel == GameManager.GAME_LEVEL.TUTORIAL)
             {
-                // In level one the hero is never killed, only sent back to the origin.
+                // In the tutorial the hero is never killed, only sent back to the origin.
                 transform.position = new Vector2(0, 0);
             }
 
@@ -266,9 +266,9 @@ public class PlayerClassScript : MonoBehaviour
         if (col.gameObject.tag == "Death")
         {
             //when not in game level teleport player back to home when falling to death
-            if (playerControllerScript.gameManager.gameLevel == GameLevel.GAMELEVEL_1)
+            if (playerControllerScript.gameManager.gameLevel == GameManager.GAME_LEVEL.TUTORIAL)
             {
-                // Falling off in level one also sends the hero home instead of killing it.
+                // Falling off in the tutorial also sends the hero home instead of killing it.
                 transform.position = new Vector2(0, 0);
             }
 

@@ -113,7 +113,7 @@ public class PlayerNinjaScript : PlayerClassScript
             if (!playerControllerScript.gameManager.specialAttInUse)
             {
                 //when not in game level teleport player back to home when touch enemy
-                if (playerControllerScript.gameManager.gameLevel == GameLevel.GAMELEVEL_1)
+                if (playerControllerScript.gameManager.gameLevel == GameManager.GAME_LEVEL.TUTORIAL)
                 {
                     // This teleport only happens while the special is off.
                     transform.position = new Vector2(0, 0);

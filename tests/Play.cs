@@ -1,0 +1,33 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+/// <summary>Runs the host in process: a fresh start at a scene, then script commands.</summary>
+static class Play
+{
+	public static StringWriter Out;
+
+	public static void Start (string scene, string prefs = null, bool debug = false, bool presentation = false)
+	{
+		System.Console.SetError (TextWriter.Null);
+		SplashScreenScript.opening = false;
+		GameManager.isPaused = false;
+		GameManager.presentationMode = presentation;
+		Host.debug = debug;
+		UnityEngine.Random.seed = 1;
+		Out = new StringWriter ();
+		Host.Start (scene, prefs, Out);
+	}
+
+	/// <summary>Runs the commands, one a line, and returns what the host printed meanwhile.</summary>
+	public static string Run (params string[] commands)
+	{
+		int from = Out.GetStringBuilder ().Length;
+		foreach (string c in commands) Host.Command (c);
+		return Out.ToString ().Substring (from);
+	}
+
+	public static GameObject Find (string name) { return GameObject.Find (name); }
+}
