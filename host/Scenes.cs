@@ -154,12 +154,12 @@ public static partial class Scenes
 		TrophyRoomScript room = Add<TrophyRoomScript> (Obj ("TrophyRoom"));
 		room.anim = Anim (Obj ("TrophyRoomUI"), "TrophyRoomUI");
 		room.customGUI = new GUISkin ();
-		GameObject panel = Prefab (Obj ("PlayerInfoPanel"));
+		GameObject panel = Obj ("PlayerInfoPanel");
 		Anim (panel, "PlayerInfoPanel");
 		GameObject info = Obj ("BobInfoPanel", 0, 0, panel);
 		Add<SpriteRenderer> (info);
 		Add<BobInfoPanel> (info);
-		room.playerInfoPanel = panel;
+		room.playerInfoPanel = Prefab (panel);
 		room.backButton = Button ("BackButton", 20, 0, -4);
 		room.playerButton = Prefab (Button ("PlayerButton", 0, 0, 0));
 		GameObject capsule = Prefab (Obj ("PlayerCapsule"));

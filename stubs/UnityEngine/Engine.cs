@@ -161,7 +161,7 @@ namespace UnityEngine
 		static void DestroyNow (Object obj)
 		{
 			var go = obj as GameObject;
-			if (go == null) {
+			if (ReferenceEquals (go, null)) {
 				var c = (Component)obj;
 				c.destroyed = true;
 				c.gameObject.components.Remove (c);
