@@ -131,7 +131,7 @@ public static class Host
 	{
 		var sb = new StringBuilder ();
 		foreach (GUI.Record r in GUI.Records)
-			sb.AppendFormat ("gui {0} \"{1}\"{2} at ({3}, {4})\n", r.kind, r.text.Replace ("\n", "\\n"), r.style == null ? "" : " " + r.style, r.rect.x, r.rect.y);
+			sb.AppendFormat ("gui {0} \"{1}\"{2} at ({3}, {4})\n", r.kind, (r.text ?? "").Replace ("\n", "\\n"), r.style == null ? "" : " " + r.style, r.rect.x, r.rect.y);
 		foreach (GameObject go in Engine.SceneObjects ()) {
 			TextMesh text = go.GetComponent<TextMesh> ();
 			ButtonScript button = go.GetComponent<ButtonScript> ();

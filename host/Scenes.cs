@@ -182,8 +182,4 @@ public static partial class Scenes
 		Button ("BackButton", 3, 0, -4);
 	}
 	#endregion
-
-	static void Level (GameManager.GAME_LEVEL level)
-	{
-	}
 }

@@ -199,12 +199,11 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Runs one frame, in the engine's order.</summary>
-		public static void Frame ()
+		/// <summary>Calls Start on what has not started, and on what those Starts create.</summary>
+		static void StartAll ()
 		{
-			FrameCount++;
-			for (int pass = 0; pass < 10; pass++) {
-				bool any = false;
+			for (bool any = true; any;) {
+				any = false;
 				foreach (GameObject go in objects.ToArray ()) {
 					if (go.destroyed || !go.activeInHierarchy) continue;
 					foreach (Component c in go.components.ToArray ()) {
@@ -214,12 +213,19 @@ namespace UnityEngine
 						Send (mb, "Start");
 					}
 				}
-				if (!any) break;
 			}
+		}
+
+		/// <summary>Runs one frame, in the engine's order.</summary>
+		public static void Frame ()
+		{
+			FrameCount++;
+			StartAll ();
 			if (Time.timeScale > 0) {
 				Broadcast ("FixedUpdate");
 				Physics2D.Step ();
 			}
+			StartAll ();
 			Broadcast ("Update");
 			RunTimers (invokes, t => { if (((Component)t.target).gameObject.activeInHierarchy) Send ((Component)t.target, t.method); });
 			RunTimers (destroys, t => destroyNow.Add (t.target));
