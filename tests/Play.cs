@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -30,4 +31,13 @@ static class Play
 	}
 
 	public static GameObject Find (string name) { return GameObject.Find (name); }
+
+	/// <summary>The names of an object's children.</summary>
+	public static List<string> Children (string name)
+	{
+		Transform t = Find (name).transform;
+		var names = new List<string> ();
+		for (int i = 0; i < t.childCount; i++) names.Add (t.GetChild (i).name);
+		return names;
+	}
 }
