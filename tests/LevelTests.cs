@@ -220,4 +220,137 @@ public class LevelTests
 		for (int i = 0; i < 20; i++) Game.AddEnemyPool ();
 		Assert.Equal (30, GameManager.enemyPool);
 	}
+
+	static string Prefs (string lines)
+	{
+		string file = Path.GetTempFileName ();
+		File.WriteAllText (file, lines.Replace (' ', '\t').Replace (';', '\n'));
+		return file;
+	}
+
+	const string FullBoard = "HIGHSCOREEASY0 int 9;HIGHSCOREEASY1 int 9;HIGHSCOREEASY2 int 9;HIGHSCOREEASY3 int 9;HIGHSCOREEASY4 int 9;";
+
+	[Fact]
+	public void FallingDetainsThePlayerSavesAndShowsTheEndScreen ()
+	{
+		string prefs = Prefs (FullBoard + "UnlockedLevel int 1;TOTALSCORESEASY int 3");
+		Play.Start ("LevelEasy", prefs);
+		string shown = Play.Run ("wait 10", "hold Horizontal 1 300", "wait 100", "show");
+		int score = Game.gameScore;
+		Assert.True (score > 0);
+		Assert.Contains ("sound: SFX_DIE01", shown);
+		Assert.Contains ("gui Label \"You have been detained!\" Title", shown);
+		Assert.Contains ("gui Label \"Final Score : " + score + "\" EndScreenContent", shown);
+		Assert.Contains ("gui Label \"Enemies Killed : 0\" EndScreenContent", shown);
+		Assert.Contains ("gui Label \"Score Needed to Next Unlock : " + (15 - 3 - score) + "\" EndScreenContent", shown);
+		Assert.Contains ("gui Label \"LeaderBoard - EASY\" Content", shown);
+		Assert.Contains ("Overlay at (0.00, 0.00) anim Overlay:ShowUI", shown);
+		Assert.Contains ("TOTALSCORESEASY\tint\t" + (3 + score), File.ReadAllText (prefs));
+		Assert.Contains ("UnlockedLevel\tint\t2", File.ReadAllText (prefs));
+		Assert.Contains ("scene: LevelEasy", Play.Run ("press Replay", "wait 1"));
+		Assert.Contains ("scene: MainMenu", Play.Run ("wait 10", "hold Horizontal 1 300", "wait 100", "press Exit", "wait 1"));
+		File.Delete (prefs);
+	}
+
+	[Fact]
+	public void NewHighScoreTakesAShortNameAndGoesOnTheLeaderboard ()
+	{
+		string prefs = Prefs ("HIGHSCOREEASY0 int 50;NAMEEASY0 string TOP");
+		Play.Start ("LevelEasy", prefs);
+		string shown = Play.Run ("wait 10", "hold Horizontal 1 300", "wait 100", "show");
+		Assert.Contains ("gui Label \"NEW HIGH SCORE!\" HighScore", shown);
+		Assert.Contains ("gui Label \"Atleast one Letters\" HighScore", Play.Run ("key Return", "wait 1", "show"));
+		Assert.Contains ("gui TextField \"ABc9\"", Play.Run ("type AB!cd9", "type 9Z", "wait 1", "show"));
+		shown = Play.Run ("key Return", "wait 1", "show");
+		Assert.Contains ("gui Label \"ABc9\" EndScreenContent at (850, 330)", shown);
+		Assert.Contains ("gui Label \"" + Game.gameScore + "\" EndScreenContent at (990, 330)", shown);
+		shown = Play.Run ("load Leaderboard", "wait 1", "show");
+		Assert.Contains ("RowText(Clone) at (-0.85, 0.20) text \"ABc9\"", shown);
+		Assert.Contains ("RowText(Clone) at (-0.85, 1.00) text \"TOP\"", shown);
+		File.Delete (prefs);
+	}
+
+	[Fact]
+	public void PassingAnUnlockTotalShowsTheNewCharacterAndPauses ()
+	{
+		string prefs = Prefs ("TOTALSCORESEASY int 4");
+		Play.Start ("LevelEasy", prefs);
+		Play.Run ("wait 10", "hold Horizontal 1 25", "wait 1");
+		Assert.Equal (PlayerControllerScript.PLAYER_CLASS.PAHLAWAN, PlayerControllerScript.playerClass);
+		Assert.True (GameManager.isPaused);
+		string shown = Play.Run ("show");
+		Assert.Contains ("UnlockedCharacterHolder at (0.00, 0.00) anim UnlockedCharacterHolder:ShowUI", shown);
+		Assert.Contains ("BobName at (0.00, -1.00) text \"PAHLAWANBob\"", shown);
+		Assert.Contains ("BobDesc at (0.00, -2.00) text \"I’m Not Hang Tuah\"", shown);
+		Play.Run ("wait 160");
+		Assert.Equal ("HideUI", Play.Find ("UnlockedCharacterHolder").GetComponent<Animator> ().State);
+		Assert.Equal ("ShowUI", Play.Find ("PoliceBadge").GetComponent<Animator> ().State);
+		File.Delete (prefs);
+	}
+
+	[Fact]
+	public void HudShowsScoreOrbsAndTheSpecialOrItsCooldown ()
+	{
+		StartPlaying ();
+		string cls = PlayerControllerScript.playerClass.ToString ();
+		string shown = Play.Run ("show");
+		Assert.Contains ("gui Label \"" + Game.gameScore + "\" Score", shown);
+		Assert.Contains ("gui Label \"X 0\" EnergyCount", shown);
+		Assert.Contains ("gui Label \"" + cls + "SpecialOn\"", shown);
+		Game.AddEnergyOrb ();
+		shown = Play.Run ("press Special", "wait 5", "show");
+		Assert.Contains ("gui Label \"X 1\" EnergyCount", shown);
+		Assert.Contains ("gui Label \"" + cls + "SpecialOff\"", shown);
+		Assert.Contains ("gui Label \"15\" SpecialCoolDown", shown);
+	}
+
+	[Theory]
+	[InlineData (12, "20 P0, 12 , 10 P1, 8 P2, 0 P3")]
+	[InlineData (10, "20 P0, 10 P1, 10 , 8 P2, 0 P3")]
+	[InlineData (30, "30 , 20 P0, 10 P1, 8 P2, 0 P3")]
+	public void HighScoreInsertsIntoTheDescendingList (int score, string board)
+	{
+		Play.Start ("LevelEasy");
+		Play.Run ("wait 1");
+		int[] scores = { 20, 10, 8, 0, 0 };
+		var rows = new System.Collections.Generic.List<string> ();
+		for (int i = 0; i < 5; i++) {
+			PlayerPrefs.SetInt ("HIGHSCOREEASY" + i, scores [i]);
+			PlayerPrefs.SetString ("NAMEEASY" + i, "P" + i);
+		}
+		Game.gameScore = score;
+		Game.SetHighScore ();
+		for (int i = 0; i < 5; i++) rows.Add (PlayerPrefs.GetInt ("HIGHSCOREEASY" + i) + " " + PlayerPrefs.GetString ("NAMEEASY" + i));
+		Assert.Equal (board, string.Join (", ", rows));
+	}
+
+	[Theory]
+	[InlineData (0, 0, 0, 2)]
+	[InlineData (30, 0, 0, 5)]
+	[InlineData (60, 30, 20, 9)]
+	[InlineData (200, 0, 0, 9)]
+	[InlineData (50, 50, 50, 10)]
+	public void SavedTotalsUnlockCharacterTiers (int easy, int normal, int hard, int cap)
+	{
+		string prefs = Prefs ("TOTALSCORESEASY int " + easy + ";TOTALSCORESNORMAL int " + normal + ";TOTALSCORESHARD int " + hard);
+		Play.Start ("LevelEasy", prefs);
+		Play.Run ("wait 1");
+		Assert.Equal (cap, Game.currentplayerCapped);
+		File.Delete (prefs);
+	}
+
+	[Theory]
+	[InlineData ("LevelEasy", 1, 2)]
+	[InlineData ("LevelEasy", 0, 0)]
+	[InlineData ("LevelNormal", 3, 3)]
+	[InlineData ("LevelHard", 3, 3)]
+	public void DetentionUnlocksTheNextLevelOnlyFromTheHighestUnlocked (string level, int unlocked, int after)
+	{
+		Play.Start (level);
+		PlayerPrefs.SetInt ("UnlockedLevel", unlocked);
+		Play.Run ("wait 1");
+		GameManager.isAlive = false;
+		Play.Run ("wait 1");
+		Assert.Equal (after, PlayerPrefs.GetInt ("UnlockedLevel"));
+	}
 }
