@@ -26,7 +26,7 @@ public static partial class Scenes
 		return go;
 	}
 
-	static GameObject Effect (string name, float life = 1)
+	static GameObject Effect (string name)
 	{
 		GameObject go = Obj (name);
 		Add<SpriteRenderer> (go);
@@ -88,16 +88,17 @@ public static partial class Scenes
 			PlayerClass<PlayerBobScript> (PLAYER_CLASS.BOB, (p, go) => { }),
 			PlayerClass<PlayerPirateScript> (PLAYER_CLASS.PIRATE, (p, go) => {
 				p.pushBack = 3;
+				p.force = new Vector2 (200, 100);
 				p.bullet = Prefab (Shot<PirateShotgunBlast> ("Pellet", 0.2f, 0, null, 0.6f));
 				p.bullet.rigidbody2D.drag = 1;
 				p.PirateBomb = Prefab (Shot<PirateBombScript> ("PirateBomb", 0.4f, 1));
 				p.explosion = Prefab (Shot<PirateExplosionScript> ("PirateExplosion", 2.5f, 0, null, 0.5f));
 				p.fire = Shot<PirateFireScript> ("PirateFire", 0.5f);
-				p.fire.rigidbody2D.drag = 2;
+				p.fire.rigidbody2D.drag = 3;
 				Prefab (p.fire);
 				p.fireDmg = 1;
 				p.fireTime = 3;
-				p.fireForce = new Vector2 (50, 0);
+				p.fireForce = new Vector2 (60, -60);
 			}),
 			PlayerClass<PlayerNinjaScript> (PLAYER_CLASS.NINJA, (p, go) => {
 				p.bullet = Prefab (Shot<NinjaShuriken> ("Shuriken", 0.3f));
@@ -110,6 +111,7 @@ public static partial class Scenes
 				Add<PahlawanAuraScript> (p.SpecialAttackAura);
 			}),
 			PlayerClass<PlayerChinaScript> (PLAYER_CLASS.CHINA, (p, go) => {
+				p.bulletspeed = 5;
 				p.bullet = Prefab (Shot<ChinaBazookaScript> ("Rocket", 0.3f));
 				p.explosion = Prefab (Shot<ChinaExplosionScript> ("ChinaExplosion", 2, 0, null, 0.5f));
 				p.GreatWallSpawnPoint = Child (go, "GreatWallSpawnPoint", 1.5f, 0.5f).transform;
@@ -242,6 +244,44 @@ public static partial class Scenes
 		return ui;
 	}
 
+	/// <summary>A machine that the player pays orbs to: its price and popup show while the player stands in it.</summary>
+	static T Machine<T> (string name, float x, int price, float coolDown, float duration) where T : InteractableObjectScript, new ()
+	{
+		GameObject go = Obj (name, x, -1.25f);
+		Box (go, 1.5f, 1.5f);
+		Anim (go, name);
+		T machine = Add<T> (go);
+		machine.energyRequired = price;
+		machine.eventCoolDownTime = coolDown;
+		machine.eventDurationTime = duration;
+		machine.orbRequireText = Text (Obj (name + "Price", 0, 1, go));
+		machine.popupMsg = Obj (name + "Popup", 0, 2, go);
+		Anim (machine.popupMsg, "Popup");
+		return machine;
+	}
+
+	static void Machines ()
+	{
+		BlockingMachineScript blocking = Machine<BlockingMachineScript> ("BlockingMachine", -7.5f, 2, 10, 5);
+		blocking.countDown = Text (Obj ("BlockingCountDown", 0, 0.5f, blocking.gameObject));
+		blocking.countDownTime = 3;
+		blocking.block = Solid ("Block", "Block", 8.5f, -1.5f, 1, 1);
+		blocking.blockTargetPos = new Vector2 (5.75f, -1.5f);
+
+		ChronosphereMachineScript chrono = Machine<ChronosphereMachineScript> ("ChronosphereMachine", -5.5f, 3, 15, 5);
+		chrono.eventType = GameManager.EVENT_TYPE.MATRIX;
+		chrono.countDown = Text (Obj ("ChronosphereCountDown", 0, 0.5f, chrono.gameObject));
+		chrono.chronosphere = Obj ("Chronosphere");
+		Anim (chrono.chronosphere, "Chronosphere");
+		chrono.chronosphere.SetActive (false);
+		chrono.chronosphereFx = Add<SpriteRenderer> (Obj ("ChronosphereFx"));
+
+		GiantExplosionMachineScript explosion = Machine<GiantExplosionMachineScript> ("GiantExplosionMachine", -3.5f, 5, 20, 1);
+		explosion.countDown = Text (Obj ("GiantExplosionCountDown", 0, 0.5f, explosion.gameObject));
+		explosion.countDownTime = 3;
+		explosion.explosionFx = Anim (Obj ("GiantExplosionFx"), "GiantExplosionFx");
+	}
+
 	static void Level (GameManager.GAME_LEVEL level)
 	{
 		Solid ("Ground", "Ground", -2, -2.5f, 14, 1);
@@ -259,6 +299,7 @@ public static partial class Scenes
 		if (level == GameManager.GAME_LEVEL.TUTORIAL) Text (Obj ("TutorialMsg", 0, 3));
 		Add<EnemyPoolScript> (Obj ("EnemyPool", 7.5f, 4));
 		Text (Obj ("EnemyPoolText", 0, 0, GameObject.Find ("EnemyPool")));
+		Machines ();
 
 		GameObject portal = Obj ("Portal", 3, -1.4f);
 		portal.tag = "Portal";
