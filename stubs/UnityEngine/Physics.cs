@@ -108,7 +108,8 @@ namespace UnityEngine
 
 		/// <summary>
 		/// Like the engine's 2D physics, a box keeps a small contact tolerance: a ray that starts
-		/// within it of a face hits only when it heads into the box.
+		/// within it of a face hits only when it heads into the box, and one that runs along a face
+		/// within it passes.
 		/// </summary>
 		static bool Enters (Vector2 o, Vector2 d, Bounds b)
 		{
@@ -125,7 +126,7 @@ namespace UnityEngine
 
 		static bool Slab (float o, float d, float min, float max, ref float tmin, ref float tmax)
 		{
-			if (d == 0) return o >= min && o <= max;
+			if (d == 0) return o > min + Tolerance && o < max - Tolerance;
 			float t1 = (min - o) / d, t2 = (max - o) / d;
 			tmin = Math.Max (tmin, Math.Min (t1, t2));
 			tmax = Math.Min (tmax, Math.Max (t1, t2));
