@@ -106,4 +106,136 @@ public class AttackTests
 		Play.Run ("wait 300");
 		Assert.False (Hero.transform.FindChild ("Aura").gameObject.activeSelf);
 	}
+
+	[Fact]
+	public void ChinaRocketSpeedsUpAndExplodesAndTheWallDies ()
+	{
+		AsClass (4);
+		EnemyClassScript target = Target (4);
+		Play.Run ("press Attack", "wait 2");
+		GameObject rocket = Play.Find ("Rocket(Clone)");
+		Assert.Equal (5, rocket.rigidbody2D.velocity.x);
+		Play.Run ("wait 20");
+		Assert.Equal (20, rocket.rigidbody2D.velocity.x);
+		Assert.Contains ("sound: SFX_EXPLOSION01", Play.Run ("wait 20"));
+		Assert.Equal (98, target.enemyHealth);
+		Play.Run ("press Special", "wait 1");
+		GameObject wall = Play.Find ("GreatWall(Clone)");
+		Assert.Equal ("Spawn", wall.GetComponent<Animator> ().State);
+		Play.Run ("wait 300");
+		Assert.Equal ("Die", wall.GetComponent<Animator> ().State);
+		Play.Run ("wait 40");
+		Assert.True (wall == null);
+	}
+
+	[Fact]
+	public void WildWestFiresSixThenReloadsAndTwinGunsFireBothWays ()
+	{
+		AsClass (5);
+		Animator ammo = Hero.transform.FindChild ("Ammo").GetComponent<Animator> ();
+		Play.Run ("press Attack", "wait 1", "press Attack", "wait 1");
+		Assert.Equal ("4", ammo.State);
+		string shown = "";
+		for (int i = 0; i < 4; i++) shown += Play.Run ("press Attack", "wait 1");
+		Assert.Equal (5, Count ("WildWestBullet(Clone)"));
+		Assert.Equal (24, Play.Find ("FinalBullet(Clone)").GetComponent<BulletClass> ().dmg);
+		Assert.Equal ("0", ammo.State);
+		Assert.Contains ("sound: SFX_WILDWEST_RELOAD", shown);
+		Play.Run ("press Attack", "wait 1");
+		Assert.Equal (5, Count ("WildWestBullet(Clone)") + Count ("FinalBullet(Clone)") - 1);
+		Play.Run ("wait 130");
+		Assert.Equal ("6", ammo.State);
+		Play.Run ("press Special", "wait 40");
+		Assert.True (Hero.transform.FindChild ("SecondGun").gameObject.activeSelf);
+		Assert.Contains (Engine.SceneObjects (), go => go.name == "WildWestBullet(Clone)" && go.rigidbody2D.velocity.x < 0);
+	}
+
+	[Fact]
+	public void CommandoChargesAShotThatPushesBackUnlessItsSpecialIsOn ()
+	{
+		AsClass (6);
+		Play.Run ("press Attack 20", "wait 2");
+		Assert.Equal (0, Count ("CommandoBullet(Clone)"));
+		string shown = Play.Run ("press Attack 62");
+		Assert.Contains ("sound: SFX_COMMANDO_CHARGE", shown);
+		Assert.Contains ("sound: SFX_COMMANDO_ATT", shown);
+		Assert.Equal (1, Count ("CommandoBullet(Clone)"));
+		Assert.True (Hero.transform.position.x < -0.05f);
+		Play.Run ("wait 60");
+		float x = Hero.transform.position.x;
+		Play.Run ("press Special", "wait 1");
+		Assert.Equal (Color.red, Hero.GetComponent<SpriteRenderer> ().color);
+		Play.Run ("press Attack 62", "wait 1");
+		Assert.Equal (x, Hero.transform.position.x, 3);
+		bool flashed = false;
+		for (int i = 0; i < 20; i++) flashed |= Play.Run ("wait 1") == "" && Hero.GetComponent<SpriteRenderer> ().color == Color.white;
+		Assert.True (flashed);
+	}
+
+	[Fact]
+	public void DemoThrowsAGrenadeOrAVolley ()
+	{
+		AsClass (7);
+		Play.Run ("press Attack", "wait 1");
+		Assert.Equal (1, Count ("Grenade(Clone)"));
+		Assert.Contains ("sound: SFX_EXPLOSION01", Play.Run ("wait 70"));
+		Assert.Equal (1, Count ("GrenadeExplosion(Clone)"));
+		Play.Run ("press Special", "wait 1");
+		Assert.Equal (5, Count ("Grenade(Clone)"));
+	}
+
+	[Fact]
+	public void RoboChargesItsLaserAndItsTurretFiresUntilItsLifeEnds ()
+	{
+		AsClass (8);
+		EnemyClassScript target = Target (0.9f);
+		Assert.Contains ("sound: SFX_ROBO_CHARGE", Play.Run ("press Attack", "wait 1"));
+		Assert.True (Hero.transform.FindChild ("ChargingLaser").gameObject.activeSelf);
+		Assert.Equal (99, target.enemyHealth);
+		Assert.Contains ("sound: SFX_LASER01", Play.Run ("wait 60"));
+		Assert.False (Hero.transform.FindChild ("ChargingLaser").gameObject.activeSelf);
+		Assert.Equal (1, Count ("RoboLaser(Clone)"));
+		Play.Run ("press Special", "wait 70");
+		Assert.NotNull (Play.Find ("Turret(Clone)"));
+		Assert.NotEmpty (Engine.SceneObjects ().FindAll (go => go.name == "TurretBullet(Clone)"));
+		Play.Run ("wait 240");
+		Assert.Null (Play.Find ("Turret(Clone)"));
+	}
+
+	[Fact]
+	public void AborigineBoomerangTurnsAtWallsAndTheGiantOneRisesAfterItsDelay ()
+	{
+		AsClass (9);
+		EnemyClassScript target = Target (3);
+		Play.Run ("press Attack", "wait 30");
+		Assert.True (Play.Find ("Boomerang(Clone)").rigidbody2D.velocity.x < 0);
+		Play.Run ("wait 40");
+		Assert.Equal (98, target.enemyHealth);
+		EnemyClassScript above = Target (0.6f, 1);
+		Play.Run ("press Special", "wait 30");
+		GameObject giant = Play.Find ("GiantBoomerang(Clone)");
+		Assert.Equal (0, giant.rigidbody2D.velocity.y);
+		Play.Run ("wait 60");
+		Assert.Equal ("moving", giant.GetComponent<Animator> ().State);
+		Assert.Equal (5, giant.rigidbody2D.velocity.y);
+		Assert.Equal (100 - 24, above.enemyHealth);
+	}
+
+	[Fact]
+	public void TawauSwingsAfterItsWindUpAndChargesAnExplosionStandingStill ()
+	{
+		AsClass (10);
+		EnemyClassScript target = Target (1);
+		Play.Run ("press Attack", "wait 10");
+		Assert.Equal ("preAttack", Hero.GetComponent<Animator> ().State);
+		Assert.Equal (100, target.enemyHealth);
+		Play.Run ("wait 25");
+		Assert.Equal (99, target.enemyHealth);
+		PlayerControllerScript controller = Hero.GetComponentInParent<PlayerControllerScript> ();
+		Play.Run ("press Special", "wait 2");
+		Assert.Equal (0, controller.speed);
+		Assert.Contains ("sound: SFX_TAWAU_SATT", Play.Run ("wait 180"));
+		Assert.Equal (1, Count ("TawauExplosion(Clone)"));
+		Assert.Equal (8, controller.speed);
+	}
 }

@@ -89,7 +89,15 @@ namespace UnityEngine
 
 		static void Broadcast (string message)
 		{
-			foreach (GameObject go in objects.ToArray ()) SendTo (go, message);
+			foreach (GameObject go in objects.ToArray ()) {
+				if (message == "Update" && !go.destroyed && go.activeInHierarchy)
+					foreach (Component c in go.components.ToArray ())
+						if (c is MonoBehaviour && !((MonoBehaviour)c).started) {
+							((MonoBehaviour)c).started = true;
+							Send (c, "Start");
+						}
+				SendTo (go, message);
+			}
 		}
 
 		internal static Object Instantiate (Object original, Vector3 position)
