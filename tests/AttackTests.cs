@@ -238,4 +238,104 @@ public class AttackTests
 		Assert.Equal (1, Count ("TawauExplosion(Clone)"));
 		Assert.Equal (8, controller.speed);
 	}
+
+	/// <summary>The tutorial level with enemies let loose and no waves.</summary>
+	static void Loose ()
+	{
+		Play.Start ("LevelTutorial");
+		Play.Run ("wait 60");
+		Game.policeRankCap = 0;
+		GameManager.gameStarted = true;
+	}
+
+	[Fact]
+	public void DeadEnemiesDropOrbsThatArePickedUpOrFade ()
+	{
+		Loose ();
+		EnemyClassScript first = Target (-4), second = Target (4);
+		first.Hurt (100);
+		second.Hurt (100);
+		string shown = Play.Run ("wait 1");
+		Assert.Contains ("sound: SFX_DIENEMY01", shown);
+		Assert.Equal (2, Game.playerTotalKills);
+		Assert.Equal ("Die", first.anim.State);
+		Assert.Equal (new [] { "EnergyOrb(Clone)", "EnergyOrb(Clone)" }, Play.Children ("AllEnergyOrbList"));
+		Play.Find ("AllEnergyOrbList").transform.GetChild (0).position = Hero.transform.position;
+		Assert.Contains ("sound: SFX_PICKUP01", Play.Run ("wait 2"));
+		Assert.Equal (1, GameManager.energyOrb);
+		Assert.Single (Play.Children ("AllEnergyOrbList"));
+		Play.Run ("wait 90");
+		Assert.Equal ("Dying", Play.Find ("AllEnergyOrbList").transform.GetChild (0).GetComponent<Animator> ().State);
+		Assert.True (first == null);
+		Play.Run ("wait 90");
+		Assert.Empty (Play.Children ("AllEnergyOrbList"));
+	}
+
+	/// <summary>Stands the player in a machine with some orbs, then presses Use.</summary>
+	static string Use (string machine, int orbs)
+	{
+		Hero.transform.position = Play.Find (machine).transform.position;
+		GameManager.energyOrb = orbs;
+		return Play.Run ("wait 2", "press Use", "wait 1");
+	}
+
+	[Fact]
+	public void BlockingMachineTakesOrbsCountsDownSlidesTheBlockAndCoolsDown ()
+	{
+		AsClass (0);
+		Transform block = Play.Find ("Block").transform;
+		TextMesh countDown = Play.Find ("BlockingCountDown").GetComponent<TextMesh> ();
+		Use ("BlockingMachine", 1);
+		Assert.Equal ("2", Play.Find ("BlockingMachinePrice").GetComponent<TextMesh> ().text);
+		Assert.True (Play.Find ("BlockingMachinePopup").activeSelf);
+		Assert.Equal (1, GameManager.energyOrb);
+		Assert.Equal ("", countDown.text);
+		Use ("BlockingMachine", 3);
+		Assert.Equal (1, GameManager.energyOrb);
+		Assert.Equal ("3", countDown.text);
+		Assert.Equal (new Color (0, 1, 0, 1), countDown.color);
+		Play.Run ("wait 240");
+		Assert.True (block.position.x < 6);
+		Assert.Equal (new Color (1, 0, 0, 1), countDown.color);
+		Play.Run ("wait 300");
+		Assert.True (block.position.x > 8.4f);
+		Play.Run ("wait 300");
+		Assert.Equal ("", countDown.text);
+	}
+
+	[Fact]
+	public void ChronosphereSlowsTimeWhileItShows ()
+	{
+		AsClass (0);
+		Use ("ChronosphereMachine", 3);
+		Play.Run ("wait 1");
+		Assert.Equal (GameManager.EVENT_TYPE.MATRIX, GameManager.gameEvent);
+		Assert.Equal (0.5f, Time.timeScale);
+		Assert.Equal (0, GameManager.energyOrb);
+		Assert.True (Play.Find ("Chronosphere").activeSelf);
+		Assert.Equal ("15", Play.Find ("ChronosphereCountDown").GetComponent<TextMesh> ().text);
+		Play.Run ("wait 600");
+		Assert.Equal (GameManager.EVENT_TYPE.NORMAL, GameManager.gameEvent);
+		Assert.Equal (1, Time.timeScale);
+		Assert.Null (Play.Find ("Chronosphere"));
+	}
+
+	[Fact]
+	public void GiantExplosionKillsEveryEnemyAfterItsCountdown ()
+	{
+		Loose ();
+		EnemyClassScript near = Target (0), far = Target (2);
+		near.moveRight = far.moveRight = false;
+		Use ("GiantExplosionMachine", 6);
+		Assert.Equal (1, GameManager.energyOrb);
+		Play.Run ("wait 150");
+		Assert.True (near.isAlive);
+		Play.Run ("wait 40");
+		Assert.Equal ("TawauExplosion", Play.Find ("GiantExplosionFx").GetComponent<Animator> ().State);
+		Assert.False (near.isAlive);
+		Assert.False (far.isAlive);
+		Play.Run ("wait 70");
+		Assert.Equal (GameManager.EVENT_TYPE.NORMAL, GameManager.gameEvent);
+		Assert.Null (Play.Find ("GiantExplosionFx"));
+	}
 }
