@@ -3,8 +3,8 @@ using Xunit;
 
 public class AttackTests
 {
-	static GameManager Game { get { return Play.Find ("GameManager").GetComponent<GameManager> (); } }
-	static GameObject Hero { get { return PlayerControllerScript.player; } }
+	static GameManager Game { get { return Play.Game; } }
+	static GameObject Hero { get { return Play.Hero; } }
 
 	/// <summary>Presentation mode in the easy level, without the portal, switched to a class with its number key.</summary>
 	static void AsClass (int number)
@@ -18,10 +18,7 @@ public class AttackTests
 	/// <summary>An enemy standing still (the game has not started) with plenty of health.</summary>
 	static EnemyClassScript Target (float x, float y = -1.5f)
 	{
-		Game.SpawnEnemy (0);
-		Transform list = Play.Find ("AllEnemyList").transform;
-		EnemyClassScript enemy = list.GetChild (list.childCount - 1).GetComponent<EnemyClassScript> ();
-		enemy.transform.position = new Vector3 (x, y);
+		EnemyClassScript enemy = Play.Enemy (0, x, y);
 		enemy.enemyHealth = 100;
 		return enemy;
 	}

@@ -4,8 +4,8 @@ using Xunit;
 
 public class LevelTests
 {
-	static GameManager Game { get { return Play.Find ("GameManager").GetComponent<GameManager> (); } }
-	static GameObject Hero { get { return PlayerControllerScript.player; } }
+	static GameManager Game { get { return Play.Game; } }
+	static GameObject Hero { get { return Play.Hero; } }
 
 	[Fact]
 	public void PlayerSpawnsWalksJumpsLandsAndTurns ()
@@ -99,10 +99,7 @@ public class LevelTests
 
 	static EnemyClassScript Spawn (int type, float x, float y, bool right)
 	{
-		Game.SpawnEnemy (type);
-		Transform list = Play.Find ("AllEnemyList").transform;
-		EnemyClassScript enemy = list.GetChild (list.childCount - 1).GetComponent<EnemyClassScript> ();
-		enemy.transform.position = new Vector3 (x, y);
+		EnemyClassScript enemy = Play.Enemy (type, x, y);
 		enemy.moveRight = enemy.facingRight = right;
 		return enemy;
 	}

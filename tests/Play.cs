@@ -31,6 +31,18 @@ static class Play
 	}
 
 	public static GameObject Find (string name) { return GameObject.Find (name); }
+	public static GameManager Game { get { return Find ("GameManager").GetComponent<GameManager> (); } }
+	public static GameObject Hero { get { return PlayerControllerScript.player; } }
+
+	/// <summary>Spawns an enemy of a type through the level's GameManager and puts it at x, y.</summary>
+	public static EnemyClassScript Enemy (int type, float x, float y)
+	{
+		Game.SpawnEnemy (type);
+		Transform list = Find ("AllEnemyList").transform;
+		EnemyClassScript enemy = list.GetChild (list.childCount - 1).GetComponent<EnemyClassScript> ();
+		enemy.transform.position = new Vector3 (x, y);
+		return enemy;
+	}
 
 	/// <summary>The names of an object's children.</summary>
 	public static List<string> Children (string name)

@@ -3,8 +3,8 @@ using Xunit;
 
 public class TutorialTests
 {
-	static GameManager Game { get { return Play.Find ("GameManager").GetComponent<GameManager> (); } }
-	static GameObject Hero { get { return PlayerControllerScript.player; } }
+	static GameManager Game { get { return Play.Game; } }
+	static GameObject Hero { get { return Play.Hero; } }
 	static string Message { get { return Play.Find ("TutorialMsg").GetComponent<TextMesh> ().text; } }
 
 	/// <summary>Waits until the tutorial shows a message, at most ten seconds.</summary>
@@ -67,10 +67,8 @@ public class TutorialTests
 	{
 		Play.Start ("LevelTutorial");
 		Play.Run ("wait 60");
-		Game.SpawnEnemy (0);
-		Transform enemy = Play.Find ("AllEnemyList").transform.GetChild (0);
 		Hero.transform.position = new Vector3 (-4, -1.5f);
-		enemy.position = Hero.transform.position;
+		Play.Enemy (0, -4, -1.5f);
 		Play.Run ("wait 2");
 		Assert.Equal (0, Hero.transform.position.x);
 		Assert.True (Hero.transform.position.y > -0.5f);

@@ -26,7 +26,6 @@ namespace UnityEngine
 		/// <summary>Told each scene name that is loaded.</summary>
 		public static Action<string> SceneLoaded;
 		public static bool QuitRequested;
-		public static int FrameCount;
 
 		/// <summary>The live, active scene objects, in creation order.</summary>
 		public static List<GameObject> SceneObjects ()
@@ -227,7 +226,6 @@ namespace UnityEngine
 		/// <summary>Runs one frame, in the engine's order.</summary>
 		public static void Frame ()
 		{
-			FrameCount++;
 			StartAll ();
 			if (Time.timeScale > 0) {
 				Broadcast ("FixedUpdate");

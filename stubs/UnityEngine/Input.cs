@@ -14,7 +14,7 @@ namespace UnityEngine
 		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9
 	}
 
-	public enum EventType { MouseDown, MouseUp, KeyDown, Repaint, Layout }
+	public enum EventType { MouseDown, Repaint }
 
 	public static class Input
 	{

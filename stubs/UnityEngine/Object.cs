@@ -115,7 +115,7 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+		public string tag { get { return gameObject.tag; } }
 		public T GetComponent<T> () where T : class { return gameObject.GetComponent<T> (); }
 		public T GetComponentInChildren<T> () where T : class { return gameObject.GetComponentInChildren<T> (); }
 		public T GetComponentInParent<T> () where T : class { return gameObject.GetComponentInParent<T> (); }
@@ -141,7 +141,6 @@ namespace UnityEngine
 		internal readonly List<Transform> children = new List<Transform> ();
 		public Vector3 localPosition;
 		public Vector3 localScale = Vector3.one;
-		public Quaternion rotation;
 
 		public Vector3 lossyScale { get { return parentField == null ? localScale : Vector3.Scale (parentField.lossyScale, localScale); } }
 
