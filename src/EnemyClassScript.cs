@@ -37,12 +37,12 @@ public class EnemyClassScript : MonoBehaviour {
 	public bool isBurning;
 	public bool killPlayer = true;
 	public Color normalColor = Color.white;
-	public Color hurtColor = Color.red;
+	private SpriteRenderer spriteRenderer;
 
 	//hurt and burn timers
-	public float hurtTime = 0.2f;
+	private float hurtTime = 0.2f;
 	private float hurtTimer;
-	public float burnTime = 0.5f;
+	private float burnTime = 0.5f;
 	private float burnTimer;
 
 	//dropped when the enemy dies, and the time its body stays for the die animation
@@ -54,6 +54,7 @@ public class EnemyClassScript : MonoBehaviour {
 	void Start () {
 		enemyPhysics = GetComponent<CustomPhysics>();
 		anim = GetComponent<Animator>();
+		spriteRenderer = GetComponent<SpriteRenderer>();
 		InitializeEnemy();
 	}
 
@@ -142,14 +143,14 @@ public class EnemyClassScript : MonoBehaviour {
 	#endregion
 
 	#region Helper Functions
-	// The sprite shows hurtColor until hurtTime has passed.
+	// The sprite shows red until hurtTime has passed.
 	public void CalHurtTime() {
-		GetComponent<SpriteRenderer>().color = hurtColor;
+		spriteRenderer.color = Color.red;
 		hurtTimer += Time.deltaTime;
 		if (hurtTimer > hurtTime) {
 			hurtTimer = 0;
 			isHurt = false;
-			GetComponent<SpriteRenderer>().color = normalColor;
+			spriteRenderer.color = normalColor;
 		}
 	}
 
