@@ -236,19 +236,10 @@ public class AttackTests
 		Assert.Equal (8, controller.speed);
 	}
 
-	/// <summary>The tutorial level with enemies let loose and no waves.</summary>
-	static void Loose ()
-	{
-		Play.Start ("LevelTutorial");
-		Play.Run ("wait 60");
-		Game.policeRankCap = 0;
-		GameManager.gameStarted = true;
-	}
-
 	[Fact]
 	public void DeadEnemiesDropOrbsThatArePickedUpOrFade ()
 	{
-		Loose ();
+		Play.Loose ();
 		EnemyClassScript first = Target (-4), second = Target (4);
 		first.Hurt (100);
 		second.Hurt (100);
@@ -320,7 +311,7 @@ public class AttackTests
 	[Fact]
 	public void GiantExplosionKillsEveryEnemyAfterItsCountdown ()
 	{
-		Loose ();
+		Play.Loose ();
 		EnemyClassScript near = Target (0), far = Target (2);
 		near.moveRight = far.moveRight = false;
 		Use ("GiantExplosionMachine", 6);

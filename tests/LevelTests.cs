@@ -88,15 +88,6 @@ public class LevelTests
 		Assert.NotEmpty (Play.Children ("AllEnemyList").FindAll (n => n != "NormalBot(Clone)"));
 	}
 
-	/// <summary>A level with the game running but no rank screens, for watching enemies.</summary>
-	static void Loose (string level = "LevelTutorial", bool debug = false)
-	{
-		Play.Start (level, null, debug);
-		Play.Run ("wait 60");
-		Game.policeRankCap = 0;
-		GameManager.gameStarted = true;
-	}
-
 	static EnemyClassScript Spawn (int type, float x, float y, bool right)
 	{
 		EnemyClassScript enemy = Play.Enemy (type, x, y);
@@ -107,7 +98,7 @@ public class LevelTests
 	[Fact]
 	public void EnemyWalksTurnsAtWallsAndDetainsThePlayerItTouches ()
 	{
-		Loose ("LevelEasy");
+		Play.Loose ("LevelEasy");
 		EnemyClassScript bot = Spawn (0, -8, -1.2f, false);
 		Play.Run ("wait 40");
 		Assert.True (bot.moveRight);
@@ -124,7 +115,7 @@ public class LevelTests
 	[Fact]
 	public void HopperHopsAndCloakerCloaks ()
 	{
-		Loose ();
+		Play.Loose ();
 		EnemyClassScript hopper = Spawn (1, -7, -1.2f, false);
 		var cloaker = (EnemyCloakerScript)Spawn (2, -4, -1.2f, false);
 		float top = -10;
@@ -148,7 +139,7 @@ public class LevelTests
 	[Fact]
 	public void FloaterBobsThenChasesThePlayerOrAPit ()
 	{
-		Loose ();
+		Play.Loose ();
 		var floater = (EnemyFloaterBotScript)Spawn (3, -7, -1.2f, false);
 		var pitChaser = (EnemyFloaterBotScript)Spawn (3, 3.5f, -1.2f, true);
 		Play.Run ("wait 30");
@@ -168,7 +159,7 @@ public class LevelTests
 	[Fact]
 	public void MegaBotSeesThePlayerTransformsShootsAndReturns ()
 	{
-		Loose ("LevelTutorial", true);
+		Play.Loose ("LevelTutorial", true);
 		EnemyClassScript mega = Spawn (4, -3, -1.2f, true);
 		Play.Run ("wait 2");
 		Assert.Equal ("TransformOn", mega.anim.State);
@@ -192,7 +183,7 @@ public class LevelTests
 	[Fact]
 	public void EnemiesFallingIntoTheHoleFillThePoolAndCallTheBahemoth ()
 	{
-		Loose ();
+		Play.Loose ();
 		GameManager.enemyPool = 13;
 		Spawn (0, 5.75f, -2.5f, true);
 		Spawn (0, 5.75f, -3.5f, false);

@@ -34,6 +34,15 @@ static class Play
 	public static GameManager Game { get { return Find ("GameManager").GetComponent<GameManager> (); } }
 	public static GameObject Hero { get { return PlayerControllerScript.player; } }
 
+	/// <summary>A level with the game running but no rank screens, for watching enemies.</summary>
+	public static void Loose (string level = "LevelTutorial", bool debug = false)
+	{
+		Start (level, null, debug);
+		Run ("wait 60");
+		Game.policeRankCap = 0;
+		GameManager.gameStarted = true;
+	}
+
 	/// <summary>Spawns an enemy of a type through the level's GameManager and puts it at x, y.</summary>
 	public static EnemyClassScript Enemy (int type, float x, float y)
 	{
