@@ -43,7 +43,7 @@ public class CustomPhysics : MonoBehaviour {
 	 -------------------------*/
 	RaycastHit2D hit;
 
-	void Start () {
+	void Awake () {
 		col = GetComponent<BoxCollider2D>();
 		s = col.bounds.size;
 		// bounds.size gives the size of the Collider,

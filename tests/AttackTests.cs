@@ -33,6 +33,10 @@ public class AttackTests
 		Play.Run ("key Alpha0", "wait 1");
 		Assert.Equal ("TAWAU(Clone)", Hero.name);
 		Assert.NotNull (Play.Find ("PortalParticles(Clone)"));
+		// After two switches the hero still stands on the floor and walks.
+		Play.Run ("hold Horizontal -1 30");
+		Assert.Equal (-1.5f, Hero.transform.position.y, 2);
+		Assert.True (Hero.transform.position.x < -2.5f);
 	}
 
 	[Fact]

@@ -88,8 +88,6 @@ namespace UnityEngine
 			if (!pair.a.destroyed && !pair.b.destroyed) Engine.SendTo (pair.b.gameObject, message, pair.a);
 		}
 
-		const float Tolerance = 0.01f;
-
 		public static RaycastHit2D Raycast (Vector2 origin, Vector2 direction, float distance, int layerMask)
 		{
 			RaycastHit2D best = new RaycastHit2D { distance = float.MaxValue };
@@ -99,34 +97,15 @@ namespace UnityEngine
 				Bounds b = c.bounds;
 				float tmin = 0, tmax = distance;
 				if (!Slab (origin.x, d.x, b.min.x, b.max.x, ref tmin, ref tmax) || !Slab (origin.y, d.y, b.min.y, b.max.y, ref tmin, ref tmax)) continue;
-				if (tmin == 0 && !Enters (origin, d, b)) continue;
 				if (tmin < best.distance) best = new RaycastHit2D { collider = c, distance = tmin, point = origin + d * tmin };
 			}
 			if (best.collider == null) best.distance = 0;
 			return best;
 		}
 
-		/// <summary>
-		/// Like the engine's 2D physics, a box keeps a small contact tolerance: a ray that starts
-		/// within it of a face hits only when it heads into the box, and one that runs along a face
-		/// within it passes.
-		/// </summary>
-		static bool Enters (Vector2 o, Vector2 d, Bounds b)
-		{
-			bool deep = true, inward = false;
-			float[] from = { o.x - b.min.x, b.max.x - o.x, o.y - b.min.y, b.max.y - o.y };
-			float[] dir = { d.x, -d.x, d.y, -d.y };
-			for (int i = 0; i < 4; i++)
-				if (from [i] < Tolerance) {
-					deep = false;
-					inward |= dir [i] > 0;
-				}
-			return deep || inward;
-		}
-
 		static bool Slab (float o, float d, float min, float max, ref float tmin, ref float tmax)
 		{
-			if (d == 0) return o > min + Tolerance && o < max - Tolerance;
+			if (d == 0) return o > min && o < max;
 			float t1 = (min - o) / d, t2 = (max - o) / d;
 			tmin = Math.Max (tmin, Math.Min (t1, t2));
 			tmax = Math.Min (tmax, Math.Max (t1, t2));
