@@ -200,7 +200,7 @@ public static partial class Scenes
 			Enemy<EnemyNormalBotScript> ("NormalBot", orb, 0.8f, 3, 3),
 			Enemy<EnemyHopperBotScript> ("HopperBot", orb, 0.8f, 3, 3, (e, go) => e.jumpHeight = 8),
 			Enemy<EnemyCloakerScript> ("CloakerBot", orb, 0.8f, 3, 3),
-			Enemy<EnemyFloaterBotScript> ("FloaterBot", orb, 0.8f, 3, 2, (e, go) => {
+			Enemy<EnemyFloaterBotScript> ("FloaterBot", orb, 0.8f, 3, 3, (e, go) => {
 				GameObject detection = Child (go, "Detection", 0, 0);
 				Box (detection, 5, 5);
 				Add<EnemyDetectionScript> (detection);
@@ -289,13 +289,13 @@ public static partial class Scenes
 		Solid ("WallLeft", "Ground", -9.5f, 0, 1, 12);
 		Solid ("WallRight", "Ground", 9.5f, 0, 1, 12);
 		Solid ("Ceiling", "Ground", 0, 5.5f, 20, 1);
-		GameObject death = Obj ("Death", 0, -6);
+		GameObject death = Obj ("Death", 0, -4);
 		death.tag = "Death";
 		Box (death, 30, 1);
 		GameObject pit = Obj ("PitArea", 5.75f, -1);
 		pit.tag = "PitArea";
 		Box (pit, 4, 3);
-		Obj ("Pit", 0, -2, pit);
+		Obj ("Pit", 0, -3, pit);
 		if (level == GameManager.GAME_LEVEL.TUTORIAL) Text (Obj ("TutorialMsg", 0, 3));
 		Add<EnemyPoolScript> (Obj ("EnemyPool", 7.5f, 4));
 		Text (Obj ("EnemyPoolText", 0, 0, GameObject.Find ("EnemyPool")));

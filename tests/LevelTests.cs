@@ -139,7 +139,7 @@ public class LevelTests
 	[Fact]
 	public void FloaterBobsThenChasesThePlayerOrAPit ()
 	{
-		Play.Loose ();
+		Play.Loose ("LevelEasy");
 		var floater = (EnemyFloaterBotScript)Spawn (3, -7, -1.2f, false);
 		var pitChaser = (EnemyFloaterBotScript)Spawn (3, 3.5f, -1.2f, true);
 		Play.Run ("wait 30");
@@ -151,9 +151,9 @@ public class LevelTests
 		Play.Run ("wait 2");
 		Assert.Equal ("Chase", floater.enemyState);
 		Assert.Equal (Hero.transform, floater.target);
-		float gap = Vector3.Distance (floater.transform.position, Hero.transform.position);
-		Play.Run ("wait 20");
-		Assert.True (Vector3.Distance (floater.transform.position, Hero.transform.position) < gap);
+		// The hero lands below the floater, which comes down and detains it; the pit chaser falls in.
+		Assert.Contains ("sound: SFX_DIE01", Play.Run ("wait 120"));
+		Assert.True (pitChaser == null);
 	}
 
 	[Fact]

@@ -72,10 +72,10 @@ public class TutorialTests
 		Play.Run ("wait 2");
 		Assert.Equal (0, Hero.transform.position.x);
 		Assert.True (Hero.transform.position.y > -0.5f);
-		Hero.transform.position = new Vector3 (0, -5.8f);
+		Hero.transform.position = new Vector3 (0, -3.8f);
 		Play.Run ("wait 2");
 		Assert.Equal (0, Hero.transform.position.x);
-		Assert.True (Hero.transform.position.y > -5);
+		Assert.True (Hero.transform.position.y > -3.5f);
 		Assert.True (GameManager.isAlive);
 		Assert.True (Hero.GetComponentInParent<PlayerControllerScript> ().isAlive);
 	}
