@@ -55,6 +55,10 @@ public class EnemyClassScript : MonoBehaviour {
 		enemyPhysics = GetComponent<CustomPhysics>();
 		anim = GetComponent<Animator>();
 		spriteRenderer = GetComponent<SpriteRenderer>();
+		// Draw the enemy facing the way it was spawned; Flip() keeps the two in step after this.
+		Vector3 scale = transform.localScale;
+		scale.x = facingRight ? Mathf.Abs(scale.x) : -Mathf.Abs(scale.x);
+		transform.localScale = scale;
 		InitializeEnemy();
 	}
 

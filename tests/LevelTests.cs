@@ -102,7 +102,7 @@ public class LevelTests
 		EnemyClassScript bot = Spawn (0, -8, -1.2f, false);
 		Play.Run ("wait 40");
 		Assert.True (bot.moveRight);
-		Assert.Equal (-1, bot.transform.localScale.x);
+		Assert.Equal (1, bot.transform.localScale.x);
 		Assert.Equal ("Walking", bot.anim.State);
 		float x = bot.transform.position.x;
 		Play.Run ("wait 10");
