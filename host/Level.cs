@@ -107,7 +107,7 @@ public static partial class Scenes
 			PlayerClass<PlayerPahlawanScript> (PLAYER_CLASS.PAHLAWAN, (p, go) => {
 				p.normalAttack = Zone<MeleeWeaponScript> (go, "MeleeWeapon", 0.7f, 1, 1).gameObject;
 				p.SpecialAttackAura = Child (go, "Aura", 0, 0, false);
-				Anim (p.SpecialAttackAura, "Aura");
+				Anim (p.SpecialAttackAura, "Aura").runtimeAnimatorController.Event ("SpecialSkill", 0.5f, "SpecialSkillOn");
 				Add<PahlawanAuraScript> (p.SpecialAttackAura);
 			}),
 			PlayerClass<PlayerChinaScript> (PLAYER_CLASS.CHINA, (p, go) => {

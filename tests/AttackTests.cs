@@ -104,7 +104,9 @@ public class AttackTests
 		target.transform.position = Hero.transform.position;
 		Play.Run ("wait 5");
 		Assert.True (Hero.GetComponentInParent<PlayerControllerScript> ().isAlive);
-		Play.Run ("wait 300");
+		Play.Run ("wait 60");
+		Assert.Equal ("SpecialSkillOn", Hero.transform.FindChild ("Aura").GetComponent<Animator> ().State);
+		Play.Run ("wait 240");
 		Assert.False (Hero.transform.FindChild ("Aura").gameObject.activeSelf);
 	}
 
