@@ -114,7 +114,7 @@ public static partial class Scenes
 		MainMenuBackgroundScript walk = Add<MainMenuBackgroundScript> (background);
 		walk.waypoint = new [] { Obj ("Waypoint0", 6, -3).transform, Obj ("Waypoint1", -6, -3).transform };
 		walk.animList = Controllers (classNames [0], classNames [1], classNames [2], classNames [3]);
-		walk.enemyanimList = Controllers ("Enemy", "NormalEnemy", "HopperEnemy", "CloakerEnemy", "FloaterEnemy", "MegaBotEnemy");
+		walk.enemyanimList = Controllers ("Enemy", "NormalEnemy", "CloakerEnemy", "MegaBotEnemy", "FloaterEnemy", "HopperEnemy");
 	}
 
 	static void LevelSelection ()

@@ -55,7 +55,14 @@ public class MenuTests
 		Assert.Equal (-1, holder.localScale.x);
 		Assert.Equal ("Walking", enemy.State);
 		Assert.NotEqual ("BOB", Play.Find ("BobSpriteHolder").GetComponent<Animator> ().runtimeAnimatorController.name);
-		Assert.Contains (Play.Find ("EnemyHolder").GetComponent<Animator> ().State, new [] { "NormalEnemy", "FloaterEnemy", "HopperEnemy" });
+		// At each swap the floater's and the hopper's looks move their own way; the other looks walk.
+		var seen = new System.Collections.Generic.HashSet<string> ();
+		for (int i = 0; i < 40; i++, Play.Run ("wait 30")) {
+			string look = enemy.runtimeAnimatorController.name;
+			seen.Add (look);
+			Assert.Equal (look == "FloaterEnemy" || look == "HopperEnemy" ? look : "NormalEnemy", Play.Find ("EnemyHolder").GetComponent<Animator> ().State);
+		}
+		Assert.Equal (5, seen.Count);
 	}
 
 	[Fact]
