@@ -95,8 +95,10 @@ public static class Host
 			Wait (1);
 			break;
 		case "type":
-			GUI.Type (rest);
-			Wait (1);
+			foreach (char c in rest) {
+				GUI.Type (c.ToString ());
+				Wait (1);
+			}
 			break;
 		case "load":
 			Engine.Load (rest);

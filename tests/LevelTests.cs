@@ -248,12 +248,12 @@ public class LevelTests
 		string shown = Play.Run ("wait 10", "hold Horizontal 1 300", "wait 100", "show");
 		Assert.Contains ("gui Label \"NEW HIGH SCORE!\" HighScore", shown);
 		Assert.Contains ("gui Label \"Atleast one Letters\" HighScore", Play.Run ("key Return", "wait 1", "show"));
-		Assert.Contains ("gui TextField \"ABc9\"", Play.Run ("type AB!cd9", "type 9Z", "wait 1", "show"));
+		Assert.Contains ("gui TextField \"ABcd\"", Play.Run ("type AB!cd9", "type 9Z", "wait 1", "show"));
 		shown = Play.Run ("key Return", "wait 1", "show");
-		Assert.Contains ("gui Label \"ABc9\" EndScreenContent at (850, 330)", shown);
+		Assert.Contains ("gui Label \"ABcd\" EndScreenContent at (850, 330)", shown);
 		Assert.Contains ("gui Label \"" + Game.gameScore + "\" EndScreenContent at (990, 330)", shown);
 		shown = Play.Run ("load Leaderboard", "wait 1", "show");
-		Assert.Contains ("RowText(Clone) at (-0.85, 0.20) text \"ABc9\"", shown);
+		Assert.Contains ("RowText(Clone) at (-0.85, 0.20) text \"ABcd\"", shown);
 		Assert.Contains ("RowText(Clone) at (-0.85, 1.00) text \"TOP\"", shown);
 		File.Delete (prefs);
 	}
