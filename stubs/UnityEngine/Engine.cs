@@ -89,12 +89,7 @@ namespace UnityEngine
 		static void Broadcast (string message)
 		{
 			foreach (GameObject go in objects.ToArray ()) {
-				if (message == "Update" && !go.destroyed && go.activeInHierarchy)
-					foreach (Component c in go.components.ToArray ())
-						if (c is MonoBehaviour && !((MonoBehaviour)c).started) {
-							((MonoBehaviour)c).started = true;
-							Send (c, "Start");
-						}
+				if (message == "Update") StartScripts (go);
 				SendTo (go, message);
 			}
 		}
@@ -206,20 +201,26 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>Calls Start on a live, active object's scripts that have not started; true if any had not.</summary>
+		static bool StartScripts (GameObject go)
+		{
+			bool any = false;
+			if (go.destroyed || !go.activeInHierarchy) return false;
+			foreach (Component c in go.components.ToArray ()) {
+				var mb = c as MonoBehaviour;
+				if (mb == null || mb.started) continue;
+				mb.started = any = true;
+				Send (mb, "Start");
+			}
+			return any;
+		}
+
 		/// <summary>Calls Start on what has not started, and on what those Starts create.</summary>
 		static void StartAll ()
 		{
 			for (bool any = true; any;) {
 				any = false;
-				foreach (GameObject go in objects.ToArray ()) {
-					if (go.destroyed || !go.activeInHierarchy) continue;
-					foreach (Component c in go.components.ToArray ()) {
-						var mb = c as MonoBehaviour;
-						if (mb == null || mb.started) continue;
-						mb.started = any = true;
-						Send (mb, "Start");
-					}
-				}
+				foreach (GameObject go in objects.ToArray ()) any |= StartScripts (go);
 			}
 		}
 
@@ -235,10 +236,9 @@ namespace UnityEngine
 			Broadcast ("Update");
 			RunTimers (invokes, t => { if (((Component)t.target).gameObject.activeInHierarchy) Send ((Component)t.target, t.method); });
 			RunTimers (destroys, t => destroyNow.Add (t.target));
-			foreach (GameObject go in objects.ToArray ())
-				if (!go.destroyed && go.activeInHierarchy)
-					foreach (Component c in go.components.ToArray ())
-						if (c is Animator) ((Animator)c).Advance ();
+			foreach (GameObject go in SceneObjects ())
+				foreach (Component c in go.components.ToArray ())
+					if (c is Animator) ((Animator)c).Advance ();
 			GUI.Begin ();
 			Broadcast ("OnGUI");
 			GUI.End ();

@@ -66,7 +66,6 @@ namespace UnityEngine
 		public static bool GetKeyDown (KeyCode key) { return keyDown == key && key != KeyCode.None; }
 		public static bool GetMouseButtonDown (int button) { return button == 0 && mouseDown; }
 		public static bool GetMouseButtonUp (int button) { return button == 0 && mouseUp; }
-		internal static bool MouseWentDown { get { return mouseDown; } }
 	}
 
 	public class Event
@@ -116,7 +115,7 @@ namespace UnityEngine
 			groups.Push (Vector2.zero);
 			Event.current = new Event {
 				keyCode = Input.keyDown,
-				type = Input.MouseWentDown ? EventType.MouseDown : EventType.Repaint
+				type = Input.GetMouseButtonDown (0) ? EventType.MouseDown : EventType.Repaint
 			};
 		}
 

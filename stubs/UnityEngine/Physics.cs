@@ -23,12 +23,13 @@ namespace UnityEngine
 	{
 		public Vector2 center;
 		public Vector2 size = new Vector2 (1, 1);
-		public override Bounds bounds {
-			get {
-				Vector3 s = transform.lossyScale;
-				Vector3 c = transform.position + Vector3.Scale (center, s);
-				return new Bounds (c, new Vector3 (Math.Abs (size.x * s.x), Math.Abs (size.y * s.y), 0));
-			}
+		public override Bounds bounds { get { return Box (transform, center, size); } }
+
+		/// <summary>A box's world bounds from its local center and size, scaled by its transform.</summary>
+		internal static Bounds Box (Transform t, Vector3 center, Vector3 size)
+		{
+			Vector3 s = t.lossyScale;
+			return new Bounds (t.position + Vector3.Scale (center, s), new Vector3 (Math.Abs (size.x * s.x), Math.Abs (size.y * s.y), Math.Abs (size.z * s.z)));
 		}
 	}
 
@@ -46,10 +47,9 @@ namespace UnityEngine
 		static List<Collider2D> Colliders ()
 		{
 			var list = new List<Collider2D> ();
-			foreach (GameObject go in Engine.objects)
-				if (!go.destroyed && go.activeInHierarchy)
-					foreach (Component c in go.components)
-						if (c is Collider2D && ((Collider2D)c).enabled) list.Add ((Collider2D)c);
+			foreach (GameObject go in Engine.SceneObjects ())
+				foreach (Component c in go.components)
+					if (c is Collider2D && ((Collider2D)c).enabled) list.Add ((Collider2D)c);
 			return list;
 		}
 
@@ -138,10 +138,10 @@ namespace UnityEngine
 			foreach (GameObject go in Engine.SceneObjects ()) {
 				BoxCollider box = go.GetComponent<BoxCollider> ();
 				if (box == null) continue;
-				Vector3 s = go.transform.lossyScale, c = go.transform.position + Vector3.Scale (box.center, s);
-				float hx = Math.Abs (box.size.x * s.x) / 2, hy = Math.Abs (box.size.y * s.y) / 2;
-				if (Math.Abs (ray.origin.x - c.x) <= hx && Math.Abs (ray.origin.y - c.y) <= hy && c.z < nearest) {
-					nearest = c.z;
+				Bounds b = BoxCollider2D.Box (go.transform, box.center, box.size);
+				Vector3 o = ray.origin;
+				if (o.x >= b.min.x && o.x <= b.max.x && o.y >= b.min.y && o.y <= b.max.y && b.center.z < nearest) {
+					nearest = b.center.z;
 					hitInfo.collider = box;
 				}
 			}
