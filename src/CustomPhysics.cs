@@ -108,8 +108,8 @@ public class CustomPhysics : MonoBehaviour {
 					hitTop = true;
 				}
 				
-				// If colliding then Stop.
-				break;
+				// A later ray, now shorter, can still find a nearer surface; stop once touching.
+				if (deltaY == 0) break;
 			
 			}
 		}
@@ -138,7 +138,7 @@ public class CustomPhysics : MonoBehaviour {
 				}
 				movementStopped = true;
 				
-				break;
+				if (deltaX == 0) break;
 			}
 		}
 		

@@ -148,6 +148,7 @@ public class EnemyMegaBotScript : EnemyClassScript {
 	/// </summary>
 	public void ReturnNormal() {
 		stopMoving = false;
+		transformed = false;
 	}
 
 	public void EndTransformation() {

@@ -131,10 +131,11 @@ public class LeaderboardScript : MonoBehaviour {
 		}
 		else if(ButtonManager.eventId == 4) { //Reset Highscores
 			ButtonManager.ClearEvent();
-			// DeleteAll clears every PlayerPrefs key, including level unlocks and trophy totals,
-			// not only scores.
-			PlayerPrefs.DeleteAll();
-			// Refills defaults so the next frame's reads show "NONE" and 0.
+			// Only the scores go; level unlocks and trophy totals stay. Without a row 0 score,
+			// each level is seeded again, so the next frame's reads show "NONE" and 0.
+			for(int a = 0; a < gameLevel.Length; a++) {
+				PlayerPrefs.DeleteKey("HIGHSCORE" + gameLevel[a] + 0);
+			}
 			InitiatiateHighScore();
 		}
 	}

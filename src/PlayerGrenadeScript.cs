@@ -66,8 +66,8 @@ public class PlayerGrenadeScript : PlayerClassScript
             //parent all the game object that being instantiate
             BombInstance.transform.parent = PlayerControllerScript.bulletList.transform;
 
-            //exert force to the bomb
-            BombInstance.AddForce(new Vector2(specialForceList[i].x, specialForceList[i].y) * GameManager.timeScale);
+            //exert force to the bomb, mirrored when facing left like the normal attack
+            BombInstance.AddForce(new Vector2(playerControllerScript.facingRight ? specialForceList[i].x : -specialForceList[i].x, specialForceList[i].y) * GameManager.timeScale);
         }
     }
 }

@@ -50,7 +50,6 @@ public class PlayerWildWestScript : PlayerClassScript
             SoundManagerScript.instance.PlaySFX(AudioClipID.SFX_WILDWEST_RELOAD);
         }
 
-        CalNormalAttTime();
         if (playerControllerScript.isAlive)
         {
             if (playerControllerScript.gameManager.specialAttInUse)

@@ -117,7 +117,7 @@ public class RankUpScreenScript : MonoBehaviour {
 
 		policeBadgeAnim.Play ("HideUI");
 		policeStarsAnim.Play ("Hide_star01");
-		Instantiate(policeStars, new Vector2(2, 3), Quaternion.identity);
+		Destroy(Instantiate(policeStars, new Vector2(2, 3), Quaternion.identity), showTime);
 	}
 
 	public void ShowWarning()

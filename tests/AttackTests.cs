@@ -146,7 +146,9 @@ public class AttackTests
 		Assert.Contains ("sound: SFX_WILDWEST_RELOAD", shown);
 		Play.Run ("press Attack", "wait 1");
 		Assert.Equal (5, Count ("WildWestBullet(Clone)") + Count ("FinalBullet(Clone)") - 1);
-		Play.Run ("wait 130");
+		Play.Run ("wait 100");
+		Assert.Equal ("0", ammo.State);
+		Play.Run ("wait 30");
 		Assert.Equal ("6", ammo.State);
 		Play.Run ("press Special", "wait 40");
 		Assert.True (Hero.transform.FindChild ("SecondGun").gameObject.activeSelf);

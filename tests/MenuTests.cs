@@ -104,7 +104,7 @@ public class MenuTests
 		shown = Play.Run ("click PrevButton", "wait 1", "click ResetButton", "wait 1", "show");
 		Assert.Contains ("RowText(Clone) at (-0.85, 1.00) text \"NONE\"", shown);
 		Assert.Contains ("RowText(Clone) at (3.10, 1.00) text \"0\"", shown);
-		Assert.False (PlayerPrefs.HasKey ("UnlockedLevel"));
+		Assert.Equal (3, PlayerPrefs.GetInt ("UnlockedLevel"));
 		Assert.Contains ("NAMENORMAL0\tstring\tNONE", File.ReadAllText (prefs));
 		Assert.Contains ("scene: MainMenu", Play.Run ("click BackButton", "wait 1"));
 		File.Delete (prefs);

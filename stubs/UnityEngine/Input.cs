@@ -195,5 +195,6 @@ namespace UnityEngine
 		public static void SetInt (string key, int value) { prefs [key] = value; Save (); }
 		public static void SetString (string key, string value) { prefs [key] = value; Save (); }
 		public static void DeleteAll () { prefs.Clear (); Save (); }
+		public static void DeleteKey (string key) { prefs.Remove (key); Save (); }
 	}
 }
