@@ -40,6 +40,7 @@ public class AborigineBoomerang : BulletClass {
 
 	//virtual methods
 	public override void Start() {
+		base.Start();
 		col = GetComponent<BoxCollider2D>();
 		s = col.bounds.size;
 		c = col.center;

@@ -10,6 +10,7 @@ public class AborigineGiantBoomerang : BulletClass {
 	
 	// Use this for initialization
 	public override void Start () {
+		base.Start();
 		anim = GetComponent<Animator>();
 	}
 	

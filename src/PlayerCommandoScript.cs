@@ -111,7 +111,7 @@ public class PlayerCommandoScript : PlayerClassScript
         }
 
         // random the amount of speed to increase on y axis
-        float randomYForce = Random.Range(minYspeed, maxYspeed);
+        float randomYForce = Random.Range(minYspeed, maxYspeed + 1);
 
         // instantiate bullet
         Rigidbody2D bulletInstance = (Instantiate(bullet, bulletSpawnPoint.position, Quaternion.identity) as GameObject).rigidbody2D;
