@@ -17,7 +17,7 @@ public static partial class Scenes
 	}
 
 	/// <summary>A solid piece of the level: on the "Ground" layer, which CustomPhysics's rays hit.</summary>
-	static GameObject Solid (string name, string tag, float x, float y, float w, float h)
+	public static GameObject Solid (string name, string tag, float x, float y, float w, float h)
 	{
 		GameObject go = Obj (name, x, y);
 		go.tag = tag;

@@ -26,14 +26,6 @@ public class LevelTests
 		Assert.Equal ("idle", Hero.GetComponent<Animator> ().State);
 	}
 
-	static void Ledge (float x, float y, float w, float h)
-	{
-		GameObject go = new GameObject ("Ledge");
-		go.layer = Scenes.GroundLayer;
-		go.transform.position = new Vector3 (x, y);
-		go.AddComponent<BoxCollider2D> ().size = new Vector2 (w, h);
-	}
-
 	[Fact]
 	public void MovesStopAtTheNearestSurfaceAnyRayMeets ()
 	{
@@ -41,14 +33,14 @@ public class LevelTests
 		Play.Run ("wait 60");
 		CustomPhysics body = Hero.GetComponent<CustomPhysics> ();
 		// The left ray meets the floor 1.5 below; the right one meets a ledge 0.5 below.
-		Ledge (0.6f, -1.5f, 0.6f, 1);
+		Scenes.Solid ("Ledge", "Ground", 0.6f, -1.5f, 0.6f, 1);
 		Hero.transform.position = new Vector3 (0, 0);
 		body.Move (new Vector2 (0, -2));
 		Assert.True (body.grounded);
 		Assert.True (Hero.transform.position.y > -0.6f);
 		// The bottom ray meets a ledge 1 ahead; the middle one meets a ledge 0.2 ahead.
-		Ledge (1.7f, 1.5f, 0.6f, 0.4f);
-		Ledge (0.8f, 2, 0.4f, 0.4f);
+		Scenes.Solid ("Ledge", "Ground", 1.7f, 1.5f, 0.6f, 0.4f);
+		Scenes.Solid ("Ledge", "Ground", 0.8f, 2, 0.4f, 0.4f);
 		Hero.transform.position = new Vector3 (0, 2);
 		body.Move (new Vector2 (2, 0));
 		Assert.True (body.hitRight);
