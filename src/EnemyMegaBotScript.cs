@@ -30,7 +30,7 @@ public class EnemyMegaBotScript : EnemyClassScript {
 		col = GetComponent<BoxCollider2D>();
 		// Collider size and centre are cached once, so later changes to the collider do not move
 		// the detection ray.
-		s = (Vector2)col.bounds.size;
+		s = col.bounds.size;
 		c = col.center;
 	}
 	
@@ -101,7 +101,7 @@ public class EnemyMegaBotScript : EnemyClassScript {
 	//Check detection
 	private void CheckDetection() {
 
-		Vector2 position = (Vector2)transform.position;
+		Vector2 position = transform.position;
 		// The ray starts at the collider's front edge in the direction of travel; a zero
 		// targetSpeed gives sign +1, so it then looks right.
 		float x = position.x + s.x / 2 * Mathf.Sign(targetSpeed);

@@ -171,11 +171,11 @@ public class GameManager : MonoBehaviour
 				// Keys 1 to 9 pick that character class, while key 0 picks class 10 and stops
 				// checking further keys that frame.
 				for(int a = 0; a < 10; a++){
-					if(Input.GetKeyDown((KeyCode)(KeyCode.Alpha0))){
+					if(Input.GetKeyDown(KeyCode.Alpha0)){
 						PlayerInstance.GetComponent<PlayerControllerScript>().ChangeCharacter(10);
 						break;
 					}
-					if(Input.GetKeyDown((KeyCode)(KeyCode.Alpha0 + a))){
+					if(Input.GetKeyDown(KeyCode.Alpha0 + a)){
 						PlayerInstance.GetComponent<PlayerControllerScript>().ChangeCharacter(a);
 					}
 				}
@@ -694,7 +694,7 @@ public class GameManager : MonoBehaviour
 			PlayerInstance = ((GameObject)Instantiate (player, Vector3.zero, Quaternion.identity)).transform;
 			// Both the player and each enemy receive this manager so they can report score, kills
 			// and orbs back to it.
-			PlayerInstance.GetComponent<PlayerControllerScript> ().gameManager = (GameManager)GetComponent<GameManager> ();
+			PlayerInstance.GetComponent<PlayerControllerScript> ().gameManager = GetComponent<GameManager> ();
 			PlayerControllerScript.bulletList = allBulletList;
 		}
 	}
@@ -742,7 +742,7 @@ public class GameManager : MonoBehaviour
 	public void SpawnEnemy (int enemyType)
 	{
 		Transform newEnemy = ((GameObject)Instantiate (enemy [enemyType], SpawnPoint ().position, Quaternion.identity)).transform;
-		newEnemy.GetComponent<EnemyClassScript> ().gameManager = (GameManager)GetComponent<GameManager> ();
+		newEnemy.GetComponent<EnemyClassScript> ().gameManager = GetComponent<GameManager> ();
 		// Random.Range(0, 100) yields 0 to 99, so 49 of 100 rolls make the enemy start facing
 		// left.
 		if (Random.Range (0, 100) > 50) {

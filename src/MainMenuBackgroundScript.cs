@@ -120,6 +120,6 @@ public class MainMenuBackgroundScript : MonoBehaviour {
 			reachedDestination = true;
 			ChangeDirection();
 		}
-		placeHolder.transform.Translate((Vector3)dir * speed * Time.deltaTime);
+		placeHolder.transform.Translate(dir * speed * Time.deltaTime);
 	}
 }
