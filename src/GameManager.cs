@@ -617,10 +617,9 @@ public class GameManager : MonoBehaviour
 
 	private void CheckAmountToUnlockNext ()
 	{
-		int val = 0;
 		// Unlock tiers start at a cap of 2, so the cap minus 2 gives the tier index. For example,
 		// a cap of 4 gives index 2, so 25 minus the total score is still needed.
-		val = currentplayerCapped - 2; //player start from 2 when unlocking next player
+		int val = currentplayerCapped - 2; //player start from 2 when unlocking next player
 		// At a cap of maxCapped - 1 or above, no further tier is shown, and the remaining amount
 		// is reported as 0.
 		if (currentplayerCapped < maxCapped - 1) {

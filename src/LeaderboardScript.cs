@@ -36,7 +36,7 @@ public class LeaderboardScript : MonoBehaviour {
 		gameLevel[0] = "EASY";
 		gameLevel[1] = "NORMAL";
 		gameLevel[2] = "HARD";
-		InitiatiateHighScore();
+		InitiateHighScore();
 	}
 	
 	// Update is called once per frame
@@ -136,16 +136,15 @@ public class LeaderboardScript : MonoBehaviour {
 			for(int a = 0; a < gameLevel.Length; a++) {
 				PlayerPrefs.DeleteKey("HIGHSCORE" + gameLevel[a] + 0);
 			}
-			InitiatiateHighScore();
+			InitiateHighScore();
 		}
 	}
 	
 	/// <summary>
 	/// A level is seeded only if its row 0 score is missing, so existing scores are kept.
 	/// </summary>
-	private void InitiatiateHighScore() {
-		int a = 0;
-		for(a = 0; a < gameLevel.Length; a++) {
+	private void InitiateHighScore() {
+		for(int a = 0; a < gameLevel.Length; a++) {
 			if(!PlayerPrefs.HasKey("HIGHSCORE" + gameLevel[a] + 0)) {
 				for(var j = 0; j < 5; j++) {
 					PlayerPrefs.SetInt("PLAYER" + gameLevel[a] + j , 0);
