@@ -26,7 +26,7 @@ public class BulletClass : MonoBehaviour {
 		// Groups live projectiles under one object; PlayerControllerScript.bulletList must exist
 		// before any projectile starts.
 		transform.parent = PlayerControllerScript.bulletList.transform;
-		PlayerStartSoundSFX();
+		PlayStartSoundSFX();
 		// Subclasses set up in Initialize rather than overriding Start, so the parenting and start
 		// sound still run.
 		Initialize();
@@ -49,8 +49,6 @@ public class BulletClass : MonoBehaviour {
 		// Scaled by GameManager.timeScale so slow motion also slows the countdown.
 		lifeSpanTimer += Time.deltaTime * GameManager.timeScale;
 		if (lifeSpanTimer > lifeSpanOfProjectile) {
-			// Damages the enemy before exploding so the hit lands even though the projectile is
-			// destroyed right after.
 			lifeSpanTimer = 0;
 			Destroy(gameObject);
 		}
@@ -75,11 +73,11 @@ public class BulletClass : MonoBehaviour {
 	}
 
 	// Virtual methods for sound effects
-	public virtual void PlayerDestroySoundSFX () {
+	public virtual void PlayDestroySoundSFX () {
 		
 	}
 
-	public virtual void PlayerStartSoundSFX () {
+	public virtual void PlayStartSoundSFX () {
 		
 	}
 }
