@@ -98,9 +98,9 @@ public class PlayerWildWestScript : PlayerClassScript
             bulletCounter += 1;
             Debug.Log("bulletCounter : " + bulletCounter);
             playerControllerScript.isAttacking = true;
-            // The shot that brings the count to 6 fires finalBullet with finalBulletDmg, 24 by
-            // default, instead of a normal bullet.
-            if(bulletCounter == 6)
+            // The last shot of the magazine fires finalBullet with finalBulletDmg, 24 by default,
+            // instead of a normal bullet.
+            if(bulletCounter == bulletCount)
             {
                 finalAttack();
             }
